@@ -158,6 +158,8 @@ namespace NorreRen
 		{
 			if( disposing )
 			{
+				// The event is static, so the handler is removed here or the dialog stays alive.
+				SerialCommunication.BytesTransferredProgress -= new BytesTransferredProgressHandler ( OnBytesTransferred );
                 if(components != null)
 				{
 					components.Dispose ();

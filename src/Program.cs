@@ -37,6 +37,7 @@ namespace NorreRen
             dialog.monitoringThread.IsBackground = true;
             dialog.monitoringThread.Start();
             dialog.ShowDialog();
+            dialog.Dispose();
 
             if (error != null)
             {
