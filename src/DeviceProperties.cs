@@ -177,7 +177,7 @@ namespace NorreRen
         [DisplayName("水流方向")]
         [Description("显示侦测到的水流方向")]
         [RefreshPropertiesAttribute(RefreshProperties.Repaint)]
-        public string WaterSpeed
+        public string WaterDirection
         {
             // A leading '+' gives the first text. Any other leading character, including '-',
             // gives the second. The number itself is not read.

@@ -46,7 +46,7 @@ namespace NorreRen.Tests
             }
 
             Assert.Equal("0.80", properties.Speed);
-            Assert.Equal("去水", properties.WaterSpeed);
+            Assert.Equal("去水", properties.WaterDirection);
             Assert.Equal(VehicleDetectionE.receding, properties.VehicleDetection);
             Assert.Equal(DataProtocol485E.modbus_rtu, properties.DataProtocol485);
             Assert.Equal(12, properties.TiltAngle);
@@ -95,10 +95,10 @@ namespace NorreRen.Tests
             DeviceProperties properties = new DeviceProperties();
             properties.SetSpeed("+");
             Assert.Equal("-", properties.Speed);
-            Assert.Equal("来水", properties.WaterSpeed);
+            Assert.Equal("来水", properties.WaterDirection);
             properties.SetSpeed("");
             Assert.Equal("-", properties.Speed);
-            Assert.Equal("-", properties.WaterSpeed);
+            Assert.Equal("-", properties.WaterDirection);
 
             properties.SetDataProtocol485("modbus_rtu");
             properties.SetDataProtocol485("HS");
