@@ -112,7 +112,7 @@ namespace NorreRen
 			}
 			else if ( totalBytes > 0 )
 			{
-				m_labelText = Resources.MlabelText + (int)bt + " / " + (int)totalBytes + Resources.Bytes;
+				m_labelText = Resources.MlabelText + (int)bt + " / " + totalBytes + Resources.Bytes;
 				m_totalBytes = totalBytes;
 				m_transferredBytes = (int)bt;
 			}
@@ -141,7 +141,7 @@ namespace NorreRen
 
 		private void button1_Click ( object sender, System.EventArgs e )
 		{
-			// This closes the dialog only. The shown code does nothing to monitoringThread.
+			// This closes the dialog only; monitoringThread runs on.
 			m_closeOK = true;
 			this.Close();
 		}
